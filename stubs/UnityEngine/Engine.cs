@@ -49,7 +49,7 @@ namespace UnityEngine
 			if (nextLevel >= 0) Load(nextLevel);
 		}
 
-		public static List<Collider> Colliders() { return objects.SelectMany(o => o.components).OfType<Collider>().ToList(); }
+		internal static List<Collider> Colliders() { return objects.SelectMany(o => o.components).OfType<Collider>().ToList(); }
 
 		static List<MonoBehaviour> Behaviours() { return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList(); }
 
