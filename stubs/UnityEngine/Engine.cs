@@ -33,11 +33,13 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours()) if (started.Add(b)) Send(b, "Start");
-			foreach (MonoBehaviour b in Behaviours()) Send(b, "Update");
-			foreach (MonoBehaviour b in Behaviours()) Send(b, "LateUpdate");
+			// a level is dropped or built only at the end of a frame
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach (MonoBehaviour b in behaviours) if (started.Add(b)) Send(b, "Start");
+			foreach (MonoBehaviour b in behaviours) Send(b, "Update");
+			foreach (MonoBehaviour b in behaviours) Send(b, "LateUpdate");
 			GUI.drawn.Clear();
-			foreach (MonoBehaviour b in Behaviours()) Send(b, "OnGUI");
+			foreach (MonoBehaviour b in behaviours) Send(b, "OnGUI");
 			foreach (var i in invokes.Where(i => i.time <= Time.time).ToList())
 			{
 				invokes.Remove(i);
