@@ -29,7 +29,7 @@ public class AdTests
 		Assert.InRange(Engine.frameCount, 3600, 3602);
 		Play.Step("click 300 600");
 		Assert.Equal(1, Play.Count("OpenURL"));
-		Play.Step("3");
+		Play.Step("300");
 		Play.Step("click 300 600");
 		Assert.Equal(2, Play.Count("OpenURL http://shop.example/"));
 	}

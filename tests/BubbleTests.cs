@@ -36,7 +36,7 @@ public class BubbleTests
 		Assert.EndsWith("labels []", Play.Step("30"));
 		Assert.Contains(GUI.drawn, d => d.content == "background");
 		Assert.EndsWith("labels [0, 0:00]", Play.Step("click 700 500"));
-		Assert.EndsWith("labels [0, 0:01]", Play.Step("60"));
+		Assert.EndsWith("labels [0, 0:01]", Play.Step("61"));
 	}
 
 	[Fact]
@@ -74,7 +74,7 @@ public class BubbleTests
 	{
 		Play.Start("1", "640x480");
 		Play.Step("click 500 400");
-		Assert.EndsWith("labels [0, 0:03]", Play.Step("180 show"));
+		Assert.EndsWith("labels [0, 0:03]", Play.Step("181 show"));
 		Assert.Contains("label (166.67, 7.5, 100, 37.5) 0 scoreGuiStyleBig", Play.Output);
 		Assert.Contains("label (493.33, 7.5, 100, 37.5) 0:03 timerGuiStyleBig", Play.Output);
 		Go();

@@ -51,7 +51,7 @@ public class guiButtonsIHM : MonoBehaviour
 	private string statusMessage = string.Empty;
 	private GUIStyle bannerStyle = new GUIStyle();
 	private float pubLifeTime = 60f;
-	private float pubOffTime;
+	private float pubOffTime = 5f;
 
 	private float minutesDisplay;
 	private bool canStart;
@@ -207,14 +207,14 @@ public class guiButtonsIHM : MonoBehaviour
 
 		if (canStart)
 		{
-			// The timer shows minutes, a tens-of-seconds digit and the seconds in timeSinceStart;
-			// timeSinceStart resets once it passes 9, so it rolls from 9 to 0 while dizaineSeconds
-			// goes up, and six tens make a minute.
+			// The timer shows minutes, a tens-of-seconds digit and the whole seconds in timeSinceStart;
+			// timeSinceStart drops by ten once it reaches 10 while dizaineSeconds goes up, and six tens
+			// make a minute.
 			timeSinceStart+=Time.deltaTime;
 
-			if (timeSinceStart >9)
+			if (timeSinceStart >= 10)
 			{
-				timeSinceStart = 0;
+				timeSinceStart -= 10;
 				dizaineSeconds++;
 			}
 
@@ -324,24 +324,22 @@ public class guiButtonsIHM : MonoBehaviour
 			if (Screen.width > 480 && Screen.width < 859)
 			{
 				GUI.Label(getAdaptatedPosition(new Rect(250, 10, 150, 50)), playerScore.ToString(), scoreGuiStyleBig);
-				// Seconds use "f0", which rounds, so a value such as 9.6 can show as 10 before it
-				// resets.
-				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + timeSinceStart.ToString("f0"), timerGuiStyleBig);
+				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + ((int)timeSinceStart).ToString(), timerGuiStyleBig);
 			}
 			else if (Screen.width >= 860)
 			{
 				GUI.Label(getAdaptatedPosition(new Rect(250, 10, 150, 50)), playerScore.ToString(), scoreGuiStyleGiga);
-				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + timeSinceStart.ToString("f0"), timerGuiStyleGiga);
+				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + ((int)timeSinceStart).ToString(), timerGuiStyleGiga);
 			}
 			else if (Screen.width > 320)
 			{
 				GUI.Label(getAdaptatedPosition(new Rect(250, 10, 150, 50)), playerScore.ToString(), scoreGuiStyle);
-				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + timeSinceStart.ToString("f0"), timerGuiStyle);
+				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + ((int)timeSinceStart).ToString(), timerGuiStyle);
 			}
 			else
 			{
 				GUI.Label(getAdaptatedPosition(new Rect(250, 10, 150, 50)), playerScore.ToString(), scoreGuiStyleSmall);
-				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + timeSinceStart.ToString("f0"), timerGuiStyleSmall);
+				GUI.Label(getAdaptatedPosition(new Rect(740, 10, 150, 50)), minutesDisplay + ":" + dizaineSeconds.ToString("f0") + ((int)timeSinceStart).ToString(), timerGuiStyleSmall);
 			}
 
             if (GUI.Button(getAdaptatedPosition(new Rect(390, 0, 178, 95)), string.Empty, btnPauseStyle))
