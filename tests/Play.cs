@@ -26,7 +26,7 @@ static class Play
 
 	public static int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
 
-	// the numbers after a name in a status line: "pos (0.00, 1.00, 3.00)" or "labels [0, 0:03]"
+	// the numbers in parentheses after a name in a status line: "pos (0.00, 1.00, 3.00)"
 	public static float[] Vector(string status, string name)
 	{
 		return Regex.Match(status, name + @" \(([^)]*)\)").Groups[1].Value.Split(", ").Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
