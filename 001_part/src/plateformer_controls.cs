@@ -12,8 +12,6 @@ private bool canJump = true;
 
 public void Update()
 {
-	
-	bool b = true;
 		// Uses the CharacterController added to the player
 		CharacterController characterController = (CharacterController)GetComponent(typeof(CharacterController));
 		// Changes the moveDirection variable based off of Horizontal inputs according to speed
@@ -38,7 +36,7 @@ public void Update()
 		
 			
 		// This line causes character to jump if space is pressed, can jump is true and they are on the ground
-		if(Input.GetButton("Jump") && canJump == b)
+		if(Input.GetButton("Jump") && canJump)
 		{
 				moveDirection.y = jumpSpeed;
 				canJump = false;

@@ -30,8 +30,6 @@ private bool charCollision;
 public void Update()
 	{
 	
-	bool b = true;
-	
 		// Uses the CharacterController added to the player
 		CharacterController characterController = (CharacterController)GetComponent(typeof(CharacterController));
 		
@@ -108,22 +106,22 @@ public void Update()
 			jumpCount++;
 			
 			//verification de direction gauche a droite
-			if(charCollision == b && uneDirection == "right" && uneDirection != "left" && !characterController.isGrounded)
+			if(charCollision && uneDirection == "right" && uneDirection != "left" && !characterController.isGrounded)
 			{
 				//tourne le personage pour le mouvement de sortie
 				transform.Rotate(new Vector3(0,-180,0));
 				//fait partir le personage vers le haut et a droite
-				moveDirection.Set(0, 8, -8);
+				moveDirection.Set(0, jumpSpeed, -8);
 				//remet le jumpCount a 1 pour le prochain double jump
 				jumpCount = 1;
 				uneDirection = "left";
 				print("jump vers le left");
 			}
 			//droite a gauche
-			else if(charCollision == b && uneDirection == "left" && uneDirection != "right" && !characterController.isGrounded)
+			else if(charCollision && uneDirection == "left" && uneDirection != "right" && !characterController.isGrounded)
 			{
 				transform.Rotate(new Vector3(0,-180,0));
-				moveDirection.Set(0, 8, 8);
+				moveDirection.Set(0, jumpSpeed, 8);
 				jumpCount = 1;
 				uneDirection = "right";
 				print("jump vers le right");

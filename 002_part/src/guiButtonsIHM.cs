@@ -92,14 +92,14 @@ public class guiButtonsIHM : MonoBehaviour
 	Bubble[] updateBubbles(Bubble[] currentItems, Bubble itemToRemove)
 	{
 		Bubble[] newItems = new Bubble[currentItems.Length];
-		int invariant = 0;
+		int newIndex = 0;
 
 		foreach(Bubble item in currentItems)
 		{
 			if(!item.Equals(itemToRemove))
 			{
-				newItems[invariant] = item;
-				invariant++;
+				newItems[newIndex] = item;
+				newIndex++;
 			}
 		}
 		newItems[currentItems.Length -1] = createBubble();
@@ -352,7 +352,7 @@ public class guiButtonsIHM : MonoBehaviour
 
             if (gamePaused)
             {
-				GUI.DrawTexture(getAdaptatedPosition(new Rect((float)280, (float)150, backgroundPauseMenuTexture.width, backgroundPauseMenuTexture.height)), backgroundPauseMenuTexture);
+				GUI.DrawTexture(getAdaptatedPosition(new Rect(280, 150, backgroundPauseMenuTexture.width, backgroundPauseMenuTexture.height)), backgroundPauseMenuTexture);
                 if (GUI.Button(getAdaptatedPosition(new Rect(350, 202, 272, 88)), string.Empty, ResumeButton))
                 {
                     gamePaused = !gamePaused;
